@@ -1405,7 +1405,7 @@ namespace LanneRa
                     {
                         CalcTime = DateTime.Now - StartTime;
                         TotalTime = CalcTime.TotalMilliseconds;
-                        RaiseEventTxBlock(Data.Length, AddrRelativo, TotalTime);
+                        RaiseEventTxBlock(Data.Length * 4, AddrRelativo, TotalTime);
                         conTx = 0;
                     }
 
@@ -1416,9 +1416,9 @@ namespace LanneRa
                 //Genero evento di fine trasferinento ultimo blocco
                 CalcTime = DateTime.Now - StartTime;
                 TotalTime = CalcTime.TotalMilliseconds;
-                RaiseEventTxBlock(Data.Length, AddrRelativo, TotalTime);
+                RaiseEventTxBlock(Data.Length * 4, AddrRelativo, TotalTime);
                 //Mando evento end block
-                RaiseEventEndBlock(Data.Length, AddrRelativo, TotalTime);
+                RaiseEventEndBlock(Data.Length * 4, AddrRelativo, TotalTime);
             }
             catch (System.Exception ex)
             {
@@ -1473,7 +1473,7 @@ namespace LanneRa
                     {
                         CalcTime = DateTime.Now - StartTime;
                         TotalTime = CalcTime.TotalMilliseconds;
-                        RaiseEventTxBlock(Data.Length, AddrRelativo, TotalTime);
+                        RaiseEventTxBlock(Data.Length * 2, AddrRelativo, TotalTime);
                         conTx = 0;
                     }
 
@@ -1483,9 +1483,9 @@ namespace LanneRa
                 //Genero evento di fine trasferinento ultimo blocco
                 CalcTime = DateTime.Now - StartTime;
                 TotalTime = CalcTime.TotalMilliseconds;
-                RaiseEventTxBlock(Data.Length, AddrRelativo, TotalTime);
+                RaiseEventTxBlock(Data.Length * 2, AddrRelativo, TotalTime);
                 //Mando evento end block
-                RaiseEventEndBlock(Data.Length, AddrRelativo, TotalTime);
+                RaiseEventEndBlock(Data.Length * 2, AddrRelativo, TotalTime);
             }
             catch (System.Exception ex)
             {
@@ -1911,7 +1911,7 @@ namespace LanneRa
             {
                 BuffOut[0] = IDWRITEFLASH;
                 BuffOut[1] = 0x00;
-                BuffOut[2] = (byte)(LenData * 4);
+                BuffOut[2] = (byte)(LenData);
                 BuffOut[3] = (byte)(LenData >> 8);
                 BuffOut[4] = 0x00;
                 BuffOut[5] = 0x00;
