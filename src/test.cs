@@ -102,7 +102,7 @@ namespace LanneRa
 
         public test()
         {
-            mContext = System.Threading.SynchronizationContext.Current;
+            mContext = System.Threading.SynchronizationContext.Current ?? new System.Threading.SynchronizationContext();
             InitializeComponent();
 
             InitializeInternalResource();
@@ -111,7 +111,7 @@ namespace LanneRa
 
         public test(System.ComponentModel.IContainer container)
         {
-            mContext = System.Threading.SynchronizationContext.Current;
+            mContext = System.Threading.SynchronizationContext.Current ?? new System.Threading.SynchronizationContext();
             container.Add(this);
 
             InitializeComponent();
@@ -339,6 +339,11 @@ namespace LanneRa
             {
                 throw new Exception(ex.Message);
             }
+            finally
+            {
+                if (!Ng35Connect.Connected)
+                    Ng35Connect.Close();
+            }
 
         }
 
@@ -386,7 +391,15 @@ namespace LanneRa
             byte[] tmp = new byte[LenDati];
             try
             {
-                Ng35Connect.Receive(tmp, LenDati, 0);
+                //the answer can come in several segments
+                int Ricevuti = 0;
+                while (Ricevuti < LenDati)
+                {
+                    int n = Ng35Connect.Receive(tmp, Ricevuti, LenDati - Ricevuti, 0);
+                    if (n == 0)
+                        throw new Exception("NO CONNECT");
+                    Ricevuti += n;
+                }
                 return tmp;
             }
             catch (System.Net.Sockets.SocketException ex)
@@ -412,6 +425,7 @@ namespace LanneRa
                 int NumSottoBlocco = RS232_MAX_SOTTO_BLOCCO;
                 bool MaxSottoBlocco = false;
                 int LenBuffRet;
+            Invia:
                 while (MaxSottoBlocco == false)
                 {
                     indice = 0;
@@ -495,7 +509,7 @@ namespace LanneRa
                 }
                 //Verifico chk sum
                 byte ChkSum = 0;
-                if (LenRx > 1)
+                if (LenRx > 0)
                 {
 
                     for (i = 0; i < LenRx + 1; i++)
@@ -520,6 +534,11 @@ namespace LanneRa
                             System.Threading.Thread.Sleep(1000);
                             //Clear Buffer ricezione
                             RS232.DiscardInBuffer();
+                            //Send the last sub block again, with the same sequence number
+                            PartDati -= NumSottoBlocco;
+                            ContaBl--;
+                            MaxSottoBlocco = false;
+                            goto Invia;
                         }
                     }
                 }
@@ -722,7 +741,8 @@ namespace LanneRa
         private byte[] ReadCharMemoryRS232(int Addr, int LenData)
         {
             byte[] ret;
-            if (LenData > RS232_MAX_LEN_DATI)
+            //the length goes in one byte
+            if (LenData > 255)
                 throw new Exception("MAX LEN DATA");
             try
             {
@@ -797,7 +817,7 @@ namespace LanneRa
         {
             byte[] tmp;
             Int16[] ret = new Int16[LenData];
-            if (LenData > 150)
+            if (LenData > 127)
                 throw new Exception("MAX LEN DATA");
             tmp = new byte[LenData * 2];
             try
@@ -892,7 +912,7 @@ namespace LanneRa
         {
             byte[] tmp;
             Int32[] ret = new Int32[LenData];
-            if (LenData > 75)
+            if (LenData > 63)
                 throw new Exception("MAX LEN DATA");
             tmp = new byte[LenData * 4];
             try
@@ -1216,8 +1236,7 @@ namespace LanneRa
             for (int j = 0; j < LenData; j++)
             {
                 Tmpr[i] = (byte)BuffTx[j];
-                BuffTx[j] = (Int16)(BuffTx[j] >> 8);
-                Tmpr[i + 1] = (byte)BuffTx[j];
+                Tmpr[i + 1] = (byte)(BuffTx[j] >> 8);
                 i = i + 2;
             }
 
@@ -1255,8 +1274,7 @@ namespace LanneRa
             for (int j = 0; j < LenData; j++)
             {
                 Tmpr[i] = (byte)BuffTx[j];
-                BuffTx[j] = (Int16)(BuffTx[j] >> 8);
-                Tmpr[i + 1] = (byte)BuffTx[j];
+                Tmpr[i + 1] = (byte)(BuffTx[j] >> 8);
                 i = i + 2;
             }
 
@@ -1325,12 +1343,9 @@ namespace LanneRa
             for (int j = 0; j < LenData; j++)
             {
                 Tmpr[i] = (byte)BuffTx[j];
-                BuffTx[j] = BuffTx[j] >> 8;
-                Tmpr[i + 1] = (byte)BuffTx[j];
-                BuffTx[j] = BuffTx[j] >> 8;
-                Tmpr[i + 2] = (byte)BuffTx[j];
-                BuffTx[j] = BuffTx[j] >> 8;
-                Tmpr[i + 3] = (byte)BuffTx[j];
+                Tmpr[i + 1] = (byte)(BuffTx[j] >> 8);
+                Tmpr[i + 2] = (byte)(BuffTx[j] >> 16);
+                Tmpr[i + 3] = (byte)(BuffTx[j] >> 24);
                 i = i + 4;
             }
 
@@ -1603,12 +1618,9 @@ namespace LanneRa
             for (int j = 0; j < LenData; j++)
             {
                 Tmpr[i] = (byte)BuffTx[j];
-                BuffTx[j] = BuffTx[j] >> 8;
-                Tmpr[i + 1] = (byte)BuffTx[j];
-                BuffTx[j] = BuffTx[j] >> 8;
-                Tmpr[i + 2] = (byte)BuffTx[j];
-                BuffTx[j] = BuffTx[j] >> 8;
-                Tmpr[i + 3] = (byte)BuffTx[j];
+                Tmpr[i + 1] = (byte)(BuffTx[j] >> 8);
+                Tmpr[i + 2] = (byte)(BuffTx[j] >> 16);
+                Tmpr[i + 3] = (byte)(BuffTx[j] >> 24);
                 i = i + 4;
             }
 
@@ -2000,7 +2012,7 @@ namespace LanneRa
                     }
                     Indvar = Indvar + TipoParam[i];
                 }
-                byte[] TmpRet = InviaBloccoRs232(Indice, (byte)IDCALLIFS);
+                byte[] TmpRet = InviaBloccoRs232(Indice, Nret);
                 //Ok, se risposta bisogna ritornarla
                 if (Nret > 0)
                     return TmpRet;
@@ -2075,6 +2087,8 @@ namespace LanneRa
             {
                 components.Dispose();
             }
+            if (disposing && OpenConnect != NO_COMM)
+                Close();
             base.Dispose(disposing);
         }
 

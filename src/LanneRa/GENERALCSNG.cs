@@ -10,7 +10,7 @@ namespace LanneRa
         /// <summary>
         /// Instance of the main class
         /// </summary>
-        private static test MainCsNg;
+        private test MainCsNg;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="_Generic"/> class.

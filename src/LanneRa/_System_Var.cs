@@ -11,7 +11,7 @@ namespace LanneRa
         /// <summary>
         /// Instance of the main class
         /// </summary>
-        private static test MainCsNg;
+        private test MainCsNg;
 
         private PropParam0 m_SYSTEM_STRING;
         private PropParam1 m_SYSTEM_EMCY;
@@ -924,7 +924,7 @@ namespace LanneRa
             /// <summary>
             /// Instance of the main class
             /// </summary>
-            private static test MainCsNg;
+            private test MainCsNg;
 
             /// <summary>
             /// Initializes a new instance of the <see cref="PropParam0"/> class.
@@ -962,7 +962,7 @@ namespace LanneRa
             /// <summary>
             /// Instance of the main class
             /// </summary>
-            private static test MainCsNg;
+            private test MainCsNg;
 
             /// <summary>
             /// Initializes a new instance of the <see cref="PropParam1"/> class.

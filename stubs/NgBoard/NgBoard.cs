@@ -1,6 +1,7 @@
 // Stand-in for the NG board: plain memory behind the board's Ethernet and RS232 protocols,
 // as the LanneRa.test component speaks them. One sparse byte store serves both ports;
-// a function call answers the bytes stored at the function's address.
+// a function call answers the bytes stored at the function's address: over Ethernet as many as the call asks for,
+// over RS232, where the call does not say, as many as the function answers (CallAnswer).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -12,6 +13,15 @@ namespace NgBoard
     public class Board
     {
         private const byte SYNC = 90;
+
+        // The size of the answer of each of the board's functions (LanneRa's BoardNg) that does not answer 1 byte;
+        // 0: no answer but the acknowledgement
+        private static readonly Dictionary<uint, int> CallAnswer = new Dictionary<uint, int>
+        {
+            { 131744, 0 }, { 131786, 0 }, { 131792, 0 }, { 131804, 0 }, { 131816, 0 }, { 132128, 0 },
+            { 132152, 0 }, { 132566, 0 }, { 132572, 0 }, { 132584, 0 }, { 132596, 0 }, { 132602, 0 },
+            { 132098, 2 }, { 132158, 2 }, { 132560, 2 }, { 132578, 2 }, { 132188, 4 }
+        };
 
         private readonly Dictionary<uint, byte> Memory = new Dictionary<uint, byte>();
         private uint FlashAddr;
@@ -159,8 +169,9 @@ namespace NgBoard
                     Write(addr, rest);
                     return new byte[] { SYNC };
                 case 4:
-                    Log("call", addr, 4, rest);
-                    return Reply(Read(addr, 4));
+                    int answer = CallAnswer.TryGetValue(addr, out int size) ? size : 1;
+                    Log("call", addr, answer, rest);
+                    return answer == 0 ? new byte[] { SYNC } : Reply(Read(addr, answer));
                 case 6:
                     Log("open flash", addr, 0, null);
                     FlashAddr = addr;

@@ -37,7 +37,8 @@ namespace LanneRa.Tests
         [Fact]
         public void Int16AndByteBlocks_Land_WithTheirByteTotals()
         {
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            // a console program's thread has none: the events are raised on the calling thread
+            SynchronizationContext.SetSynchronizationContext(null);
             test ng = Ng.Ethernet();
             List<TxBlock> end = new List<TxBlock>();
             ng.OnEndBlock += (s, e) => end.Add(e);

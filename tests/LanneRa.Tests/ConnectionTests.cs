@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -72,18 +73,50 @@ namespace LanneRa.Tests
             using (new Rs232Bridge(11, Ng.Board.Rs232Port))
             {
                 test ng = Ng.Rs232(11);
-                byte[] data = new byte[30];
+                byte[] data = new byte[255];
                 for (int i = 0; i < data.Length; i++)
                     data[i] = (byte)(200 - i);
                 ng.WriteCharMemory(0x21000, data.Length, data);
                 Assert.Equal(data, ng.ReadCharMemory(0x21000, data.Length));
+                // a read asks for its length in one byte
+                Assert.Equal("MAX LEN DATA", Assert.Throws<Exception>(() => ng.ReadCharMemory(0x21000, 256)).Message);
 
                 ng.WriteInt32(0x21100, -123456789);
                 Assert.Equal(-123456789, ng.ReadInt32(0x21100));
 
                 ng.WriteCharMemory(132560, 2, new byte[] { 0x34, 0x12 });
                 Assert.Equal(0x1234, ng.BoardNg.Hardware.Ng_Adc(1));
+                ng.BoardNg.Interpola.Px_Init();
                 ng.Close();
+            }
+        }
+
+        [Fact]
+        public void Rs232_AnswerWithWrongChecksum_IsAskedForAgain()
+        {
+            // each answer comes first with a byte changed on the line, then as the board sent it
+            Queue<byte[]> answers = new Queue<byte[]>();
+            foreach (byte[] data in new[] { new byte[] { 0x15, 0xCD, 0x5B, 0x07 }, new byte[] { 0x42 } })
+            {
+                byte[] answer = [90, .. data, 0];
+                for (int i = 0; i < answer.Length - 1; i++)
+                    answer[^1] += answer[i];
+                answer[^1] = (byte)~answer[^1];
+                byte[] changed = (byte[])answer.Clone();
+                changed[1] ^= 0x10;
+                answers.Enqueue(changed);
+                answers.Enqueue(answer);
+            }
+            int got = 0;
+            using (Peer board = new Peer(packet => (got += packet.Length) % 10 != 0 ? null : answers.Dequeue()))
+            using (new Rs232Bridge(14, board.Port))
+            {
+                test ng = Ng.Rs232(14);
+                Assert.Equal(123456789, ng.ReadInt32(0x21300));
+                Assert.Equal(0x42, ng.ReadByte(0x21310));
+                ng.Close();
+                // the same frame, with the same sequence number, again
+                Assert.Equal(board.Received.GetRange(0, 10), board.Received.GetRange(10, 10));
             }
         }
 

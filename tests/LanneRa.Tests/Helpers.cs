@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using LanneRa;
 using NgBoard;
 
-// _System_Var, _Generic and PropParam0/1 keep the component in a static field: one test at a time
+// the RS232 tests count on their answers coming in time: one test at a time
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace LanneRa.Tests
@@ -74,13 +74,14 @@ namespace LanneRa.Tests
         }
     }
 
-    // A TCP peer of the test's own: records what it receives and answers each packet as the test says (null: silence)
+    // A TCP peer of the test's own: records what it receives and answers each packet as the test says (null: silence),
+    // in segments of at most segment bytes, 50 ms apart
     public class Peer : IDisposable
     {
         private TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
         public readonly List<byte> Received = new List<byte>();
 
-        public Peer(Func<byte[], byte[]> answer)
+        public Peer(Func<byte[], byte[]> answer, int segment = int.MaxValue)
         {
             Listener.Start();
             Task.Run(() =>
@@ -94,8 +95,12 @@ namespace LanneRa.Tests
                         lock (Received)
                             Received.AddRange(buf[..n]);
                         byte[] reply = answer(buf[..n]);
-                        if (reply != null)
-                            s.Send(reply);
+                        for (int i = 0; reply != null && i < reply.Length; i += segment)
+                        {
+                            if (i > 0)
+                                Thread.Sleep(50);
+                            s.Send(reply[i..Math.Min(i + segment, reply.Length)]);
+                        }
                     }
                 }
             });

@@ -44,12 +44,25 @@ namespace LanneRa.Tests
             for (int i = 0; i < ints.Length; i++)
                 ints[i] = i * -1000003;
             ng.WriteCharMemory(0x31000, bytes.Length, bytes);
-            ng.WriteIntMemory(0x32000, shorts.Length, (Int16[])shorts.Clone());
-            ng.WriteInt32Memory(0x33000, ints.Length, (Int32[])ints.Clone());
+            // the caller's arrays are left as they are: they are compared with what the board holds
+            ng.WriteIntMemory(0x32000, shorts.Length, shorts);
+            ng.WriteInt32Memory(0x33000, ints.Length, ints);
             Assert.Equal(bytes, ng.ReadCharMemory(0x31000, bytes.Length));
             Assert.Equal(shorts, ng.ReadIntMemory(0x32000, shorts.Length));
             Assert.Equal(ints, ng.ReadInt32Memory(0x33000, ints.Length));
             ng.Close();
+        }
+
+        [Fact]
+        public void AnswerInSeveralSegments_IsReadWhole()
+        {
+            byte[] data = { 1, 2, 3, 4, 5, 6, 7, 8 };
+            using (Peer board = new Peer(packet => data, 3))
+            {
+                test ng = Ng.Ethernet(board.Port);
+                Assert.Equal(data, ng.ReadCharMemory(0x34000, data.Length));
+                ng.Close();
+            }
         }
 
         [Fact]
