@@ -1,7 +1,5 @@
 namespace LanneRa
 {
-    using Messagehandler_5002036744;
-
     /// <summary>
     /// Generic class from LASAL
     /// </summary>

@@ -1,7 +1,6 @@
 namespace LanneRa
 {
     using System;
-    using Messagehandler_5002036744;
 
     /// <summary>
     /// Internal System
