@@ -9,10 +9,6 @@ namespace LanneRa
 		
 		private int total;
 		
-		private double a;
-		
-		private double b;
-		
 		private double time;
 		
 		public TxBlock(int total, int partial, double time)
@@ -26,13 +22,11 @@ namespace LanneRa
 		{
 			get
 			{
-				a = partial;
-				b = total;
-				a = (a / b) * 100;
-				if (a > 100) {
-					a = 100;
+				double percent = ((double) partial / total) * 100;
+				if (percent > 100) {
+					percent = 100;
 				}
-				return ((int) (a));
+				return ((int) (percent));
 			}
 		}
 		
