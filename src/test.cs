@@ -1576,36 +1576,20 @@ namespace LanneRa
         private void RaiseEventTxBlock(int Total,int Partial,double Time)
         {
             TxBlock TmpStr;
-            SendOrPostCallback callback = null;
             if (OnTxBlock != null)
             {
                 TmpStr = new TxBlock(Total, Partial, Time);
-                if (callback == null)
-                {
-                    callback = new SendOrPostCallback(o =>
-                    OnTxBlock(this,TmpStr));
-
-
-                }
-                mContext.Send(callback, null);
+                mContext.Send(o => OnTxBlock(this,TmpStr), null);
             }
         }
 
         private void RaiseEventEndBlock(int Total, int Partial, double Time)
         {
             TxBlock TmpStr;
-            SendOrPostCallback callback = null;
             if (OnEndBlock != null)
             {
                 TmpStr = new TxBlock(Total, Partial, Time);
-                if (callback == null)
-                {
-                    callback = new SendOrPostCallback(o =>
-                    OnEndBlock(this, TmpStr));
-
-
-                }
-                mContext.Send(callback, null);
+                mContext.Send(o => OnEndBlock(this, TmpStr), null);
             }
         }
         void WriteInt32MemoryEth(int Addr, int LenData, Int32[] BuffTx)
