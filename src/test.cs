@@ -651,8 +651,7 @@ namespace LanneRa
         {
             try
             {
-                Int16[] tmpI16 = new Int16[1];
-                tmpI16 = ReadIntMemory(AddrVar, 1);
+                Int16[] tmpI16 = ReadIntMemory(AddrVar, 1);
                 return tmpI16[0];
             }
             catch (System.Net.Sockets.SocketException ex)
@@ -668,8 +667,7 @@ namespace LanneRa
         {
             try
             {
-                Int16[] tmpI16 = new Int16[1];
-                tmpI16 = ReadIntMemory(AddrVar, 1);
+                Int16[] tmpI16 = ReadIntMemory(AddrVar, 1);
                 return (UInt16)tmpI16[0];
             }
             catch (System.Net.Sockets.SocketException ex)
@@ -683,8 +681,7 @@ namespace LanneRa
         {
             try
             {
-                Int32[] tmpI32 = new Int32[1];
-                tmpI32 = ReadInt32Memory(AddrVar, 1);
+                Int32[] tmpI32 = ReadInt32Memory(AddrVar, 1);
                 return tmpI32[0];
             }
             catch (System.Net.Sockets.SocketException ex)
@@ -700,12 +697,12 @@ namespace LanneRa
         {
             try
             {
-                byte[] ByteiIn = new byte[8];
+                byte[] ByteIn;
                 byte[] ByteOut = new byte[8];
-                ByteiIn = ReadCharMemory(AddrVar, 8);
+                ByteIn = ReadCharMemory(AddrVar, 8);
                 for (int i = 0; i < 8; i++)
                 {
-                    ByteOut[i] = ByteiIn[7 - i];
+                    ByteOut[i] = ByteIn[7 - i];
 
                 }
 
@@ -819,7 +816,6 @@ namespace LanneRa
             Int16[] ret = new Int16[LenData];
             if (LenData > 127)
                 throw new Exception("MAX LEN DATA");
-            tmp = new byte[LenData * 2];
             try
             {
                 BuffOut[0] = IDREADINTMEMORY;
@@ -858,7 +854,6 @@ namespace LanneRa
             Int16[] ret = new Int16[LenData];
             if (LenData > 512)
                 throw new Exception("MAX LEN DATA");
-            tmp = new byte[LenData * 2];
             try
             {
                 BuffOut[0] = IDREADINTMEMORY;
@@ -914,7 +909,6 @@ namespace LanneRa
             Int32[] ret = new Int32[LenData];
             if (LenData > 63)
                 throw new Exception("MAX LEN DATA");
-            tmp = new byte[LenData * 4];
             try
             {
                 BuffOut[0] = IDREADINT32MEMORY;
@@ -962,7 +956,6 @@ namespace LanneRa
             tmpI32 = new Int32[LenData];
             if (LenData > 256)
                 throw new Exception("MAX LEN DATA");
-            tmpB = new byte[NByte];
             try
             {
                 BuffOut[0] = IDREADINT32MEMORY;
@@ -1096,14 +1089,14 @@ namespace LanneRa
         {
             try
             {
-                byte[] BytesiIn = new byte[8];
-                byte[] BytesiOut = new byte[8];
-                BytesiIn = BitConverter.GetBytes(Val);
+                byte[] BytesIn;
+                byte[] BytesOut = new byte[8];
+                BytesIn = BitConverter.GetBytes(Val);
                 for (int i = 0; i < 8; i++)
                 {
-                    BytesiOut[i] = BytesiIn[7 - i];
+                    BytesOut[i] = BytesIn[7 - i];
                 }
-                WriteCharMemory(AddrVar, 8, BytesiOut);
+                WriteCharMemory(AddrVar, 8, BytesOut);
             }
             catch (System.Net.Sockets.SocketException ex)
             {
